@@ -1,0 +1,5 @@
+public enum DEVMODE
+{
+	RELEASE,
+	GREENBG
+}

@@ -1,0 +1,7 @@
+public enum GameMode
+{
+	CLASSIC,
+	SPEED,
+	WORD,
+	RACE
+}

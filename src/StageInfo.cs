@@ -1,0 +1,7 @@
+/// <summary>
+/// A stage of a mode, looked up by its key.
+/// </summary>
+public class StageInfo {
+
+    public int key;
+}

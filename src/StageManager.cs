@@ -1,0 +1,4 @@
+public class StageManager : MonoSingleton<StageManager>
+{
+	public DEVMODE devMode = DEVMODE.RELEASE;
+}

@@ -1,0 +1,6 @@
+public class TailManager : SkinManagerBase<TailManager>
+{
+	public TailManager() : base("Tail", 6)
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIChallengeMap : MonoBehaviour
+{
+	public bool bLoadedRaceMap = false;
+
+	public void Show(bool flag)
+	{
+		gameObject.SetActive(true);
+	}
+}
