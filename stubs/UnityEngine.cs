@@ -202,7 +202,7 @@ namespace UnityEngine
 	// whose wait is over (delayed destroys among them), then the tweens.
 	public static class Engine
 	{
-		public static float time;
+		static float time;
 		public static readonly List<Component> components = new List<Component>();
 		internal static List<Component> fresh = new List<Component>();
 		static List<(IEnumerator routine, float at)> waiting = new List<(IEnumerator, float)>();
