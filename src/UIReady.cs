@@ -717,15 +717,15 @@ public class UIReady : MonoBehaviour
 
 	/// <summary>
 	/// A hidden skin is granted when PLAYDAYS goes past the last day granted, capped at 6. For
-	/// example, with 3 granted and PLAYDAYS at 5, day 5 is granted and the stored value becomes 5.
-	/// Days 4 and 5 are revealed in the popup, but only day 5's skin is unlocked by this call.
+	/// example, with 3 granted and PLAYDAYS at 5, days 4 and 5 are granted and the stored value
+	/// becomes 5. Days 4 and 5 are revealed in the popup, and day 5's skin is announced.
 	/// </summary>
 	bool CheckDailySkin()
 	{
 		if(GameInfo.PlayCount==0)
 			return false;
 
-		int playdays = MonoSingleton<GameInfo>.Instance.GetAchieveGameStat("PLAYDAYS");
+		int playdays = System.Math.Min(MonoSingleton<GameInfo>.Instance.GetAchieveGameStat("PLAYDAYS"),6);
 		int gained_dailyskin = PlayerPrefs.GetInt("GAINED_DAILYSKIN",0);
 
 		if(gained_dailyskin>=6)
@@ -742,7 +742,8 @@ public class UIReady : MonoBehaviour
 
 		PlayerPrefs.SetInt("GAINED_DAILYSKIN",playdays);
 
-		MonoSingleton<SkinManager>.Instance.UnlockHiddenSkin(playdays);
+		for(int day=gained_dailyskin+1;day<=playdays;day++)
+			MonoSingleton<SkinManager>.Instance.UnlockHiddenSkin(day);
 
 		return true;
 	}

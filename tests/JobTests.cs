@@ -301,7 +301,7 @@ public class JobTests
 		Assert.Equal("fxSpark(Clone)", Slot(2).transform.GetChild(0).gameObject.name);
 		Engine.Run(1);
 		Assert.Equal(new[] { 1f, 0, 0x1B / 255f, 1f }, new[] { Slot(2).color.a, Slot(2).transform.childCount, ui.dailyHiddenSkinPopup.day[1].color.g, ui.dailyHiddenSkinPopup.day[2].color.g });
-		Assert.Equal(new[] { 2, 0, 1 }, new[] { Saved("GAINED_DAILYSKIN"), Saved("BALL_UNLOCK_11"), Saved("BALL_UNLOCK_12") });
+		Assert.Equal(new[] { 2, 1, 1 }, new[] { Saved("GAINED_DAILYSKIN"), Saved("BALL_UNLOCK_11"), Saved("BALL_UNLOCK_12") });
 		ready.Show();
 		Assert.Equal("Ball 12", ui.skinAlarmPopupTest.imgIcon.sprite.name);
 	}
@@ -319,10 +319,10 @@ public class JobTests
 		Save("PLAYDAYS=7 GAINED_DAILYSKIN=6");
 		ready.Show();
 		Assert.False(Active(ui.dailyHiddenSkinPopup));
-		Save("PLAYDAYS=5 GAINED_DAILYSKIN=4");
+		Save("PLAYDAYS=8 GAINED_DAILYSKIN=4");
 		Start("MOVE_DAILYSKIN_TO_SKINSHOP");
 		Assert.False(Active(ui.dailyHiddenSkinPopup));
-		Assert.Equal(new[] { 5, 15 }, new[] { Saved("GAINED_DAILYSKIN"), Saved("BALL_NEW") });
+		Assert.Equal(new[] { 6, 16, 1 }, new[] { Saved("GAINED_DAILYSKIN"), Saved("BALL_NEW"), Saved("BALL_UNLOCK_15") });
 	}
 
 	[Fact]
