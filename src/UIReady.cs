@@ -63,12 +63,6 @@ public class UIReady : MonoBehaviour
 
 	public static bool bShowFirstInterstitial = false;
 
-	public UIReady()
-	{
-
-	}
-
-
 	void Awake()
 	{
 		// Swap the challenge map before Show can open it through OnChallenges.
@@ -268,7 +262,7 @@ public class UIReady : MonoBehaviour
 		var sp = guideHand.rectTransform.localPosition;
 		
 		seqHandMove = DOTween.Sequence().Append(
-			guideHand.rectTransform.DOLocalMoveX(sp.x + (guideLine.rectTransform.rect.width*1f)-(guideHand.rectTransform.rect.width*0.5f) ,1.5f))
+			guideHand.rectTransform.DOLocalMoveX(sp.x + guideLine.rectTransform.rect.width-(guideHand.rectTransform.rect.width*0.5f) ,1.5f))
 			.Append(guideHand.rectTransform.DOLocalMoveX(sp.x,1.5f)).SetLoops(-1);
 	}
 
@@ -394,9 +388,7 @@ public class UIReady : MonoBehaviour
 
 		// settingAndroid is always the list used. Element 0 is the anchor and stays visible;
 		// elements 1 and up are the items that unfold.
-		var arr = settingIOS;
-
-		arr = settingAndroid;
+		var arr = settingAndroid;
 		for(int i=1;i<arr.Length;i++)
 		{
 			var o = arr[i];
@@ -414,9 +406,7 @@ public class UIReady : MonoBehaviour
 			bRotate = false;
 		}
 
-		var arr = settingIOS;
-
-		arr = settingAndroid;
+		var arr = settingAndroid;
 
 		if(isSettingOn==false)
 		{
@@ -616,9 +606,7 @@ public class UIReady : MonoBehaviour
 	/// </summary>
 	bool CheckNewSkin()
 	{
-		int id = 0;
-
-		id = MonoSingleton<SkinManager>.Instance.GetNewUnlockSkinId();
+		int id = MonoSingleton<SkinManager>.Instance.GetNewUnlockSkinId();
 		if(id > 0)
 		{
 			MonoSingleton<SkinManager>.Instance.ConfirmNewUnlockSkin();	
