@@ -8,13 +8,13 @@ using Xunit;
 // scene that the host builds.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	static UI ui => MonoSingleton<UI>.Instance;
 	static UIReady ready => ui.ready;
 	static GameInfo info => MonoSingleton<GameInfo>.Instance;
 
-	public JobTests()
+	public GameTests()
 	{
 		File.Delete("PlayerPrefs.txt");
 		VoodooSauce.paid = false;
